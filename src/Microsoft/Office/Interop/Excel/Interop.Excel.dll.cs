@@ -20,7 +20,7 @@ namespace Microsoft.Office.Interop.Excel {
         /// indices.
         /// </summary>
         [IndexerName("_Default")]
-        object this[[In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object RowIndex, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object ColumnIndex] {
+        dynamic this[[In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object RowIndex, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object ColumnIndex] {
             [MethodImpl(MethodImplOptions.PreserveSig)]
             [DispId(0)]
             [return: MarshalAs(UnmanagedType.Struct)]
@@ -38,13 +38,14 @@ namespace Microsoft.Office.Interop.Excel {
     [ComImport()]
     [Guid("000208D7-0000-0000-C000-000000000046")]
     [TypeIdentifier()]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Sheets : IEnumerable {
         /// <summary>
-        /// Takes a 1-based index or a sheet name and returns the sheet as a plain object, to be
-        /// cast to _Worksheet.
+        /// Takes a 1-based index or a sheet name and returns the sheet as dynamic, converted to
+        /// Worksheet at run time.
         /// </summary>
         [IndexerName("_Default")]
-        object this[[In()] [MarshalAs(UnmanagedType.Struct)] object Index] {
+        dynamic this[[In()] [MarshalAs(UnmanagedType.Struct)] object Index] {
             [DispId(0)]
             [return: MarshalAs(UnmanagedType.IDispatch)]
             get;
@@ -55,6 +56,7 @@ namespace Microsoft.Office.Interop.Excel {
     [Guid("000208DB-0000-0000-C000-000000000046")]
     [DefaultMember("_Default")]
     [TypeIdentifier()]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Workbooks : IEnumerable {
         /// <summary>
         /// Every argument but Filename may be left out. LCIDConversion(15) passes the locale ID
@@ -69,6 +71,7 @@ namespace Microsoft.Office.Interop.Excel {
     [ComImport()]
     [Guid("000208DA-0000-0000-C000-000000000046")]
     [TypeIdentifier()]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _Workbook {
         /// <summary>
         /// All three arguments are optional; when they are left out, Excel applies its own
@@ -93,6 +96,7 @@ namespace Microsoft.Office.Interop.Excel {
     [ComImport()]
     [Guid("000208D8-0000-0000-C000-000000000046")]
     [TypeIdentifier()]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _Worksheet {
         /// <summary>
         /// Covers every cell of the sheet; index it by row and column to reach one cell.
@@ -108,5 +112,43 @@ namespace Microsoft.Office.Interop.Excel {
         [DispId(2361)]
         [LCIDConversion(9)]
         void PrintOutEx([In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object From, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object To, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object Copies, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object Preview, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object ActivePrinter, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object PrintToFile, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object Collate, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object PrToFileName, [In()] [Optional()] [MarshalAs(UnmanagedType.Struct)] object IgnorePrintAreas);
+    }
+    
+    [ComImport()]
+    [Guid("000208D5-0000-0000-C000-000000000046")]
+    [TypeIdentifier()]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface _Application {
+        Workbooks Workbooks {
+            [DispId(572)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+        bool Visible {
+            [DispId(558)]
+            get;
+            [DispId(558)]
+            set;
+        }
+        [DispId(302)]
+        void Quit();
+    }
+    
+    [ComImport()]
+    [Guid("000208D5-0000-0000-C000-000000000046")]
+    [TypeIdentifier()]
+    public interface Application : _Application {
+    }
+    
+    [ComImport()]
+    [Guid("000208DA-0000-0000-C000-000000000046")]
+    [TypeIdentifier()]
+    public interface Workbook : _Workbook {
+    }
+    
+    [ComImport()]
+    [Guid("000208D8-0000-0000-C000-000000000046")]
+    [TypeIdentifier()]
+    public interface Worksheet : _Worksheet {
     }
 }
