@@ -215,9 +215,11 @@ namespace STJobOrder
                 + "EG"
                 + jobOrderData.Domation;
 
-            // SaveToDB reports its own failures and returns nothing. The workbook step below runs
-            // even when the insert failed, so the file can exist without a row.
-            SaveToDB();
+            // SaveToDB reports its own failures and returns false, so no workbook is made without a row.
+            if (SaveToDB() == false)
+            {
+                return;
+            }
             // MakeExcelJobOrder returns true whenever it gets past opening the workbook, even if
             // writing or printing failed. Submit is then disabled after a partial failure.
             if (MakeExcelJobOrder() == true)
@@ -394,7 +396,7 @@ namespace STJobOrder
             return true;
         }
 
-        private void SaveToDB()
+        private bool SaveToDB()
         {
             // The port is fixed at 1433 and the database name is fixed. Only the server, user and
             // password come from db.xml.
@@ -420,7 +422,7 @@ namespace STJobOrder
             dbCmd.Parameters.AddWithValue("@param12", CsvFileName);
 
             // If Open fails, the method returns before creating a transaction or command. If the
-            // insert fails, it returns without calling Close.
+            // insert fails, it closes the connection and returns false.
             try
             {
                 dbCon.Open();
@@ -429,7 +431,7 @@ namespace STJobOrder
             {
                 BKMessageBox.ShowDialog("Failed to open DB!");
                 BkLogger.Logger.Instance.Error("failed to open DB! : " + e.Message);
-                return;
+                return false;
             }
 
             try
@@ -440,12 +442,14 @@ namespace STJobOrder
             {
                 BKMessageBox.ShowDialog("Failed to save data to DB!");
                 BkLogger.Logger.Instance.Error("Failed to save data to DB! : " + e.Message);
-                return;
+                dbCon.Close();
+                return false;
             }
 
             dbCon.Close();
 
             BkLogger.Logger.Instance.Info("DB 저장 완료.");
+            return true;
         }
 
         private bool MakeExcelJobOrder()
