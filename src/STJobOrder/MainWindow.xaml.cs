@@ -215,13 +215,14 @@ namespace STJobOrder
                 + "EG"
                 + jobOrderData.Domation;
 
-            // SaveToDB reports its own failures and returns false, so no workbook is made without a row.
+            // SaveToDB reports its own failures and returns false, so no workbook is made without
+            // a row.
             if (SaveToDB() == false)
             {
                 return;
             }
-            // MakeExcelJobOrder returns true whenever it gets past opening the workbook, even if
-            // writing or printing failed. Submit is then disabled after a partial failure.
+            // MakeExcelJobOrder returns false when writing, printing or saving fails, so Submit
+            // stays enabled after a partial failure.
             if (MakeExcelJobOrder() == true)
             {
                 BKMessageBox.ShowDialog("Registration is complete.");
@@ -521,6 +522,12 @@ namespace STJobOrder
                 BkLogger.Logger.Instance.Error(e.HResult + " : " + e.Message);
 
                 BKMessageBox.ShowDialog("Failed to open Excel file.");
+                if (app != null)
+                {
+                    app.Quit();
+                }
+                ReleaseExcelObject(wb);
+                ReleaseExcelObject(app);
                 return false;
             }
 
@@ -561,6 +568,10 @@ namespace STJobOrder
             {
                 BkLogger.Logger.Instance.Error("exception : " + e.Message + " : " + e.HResult);
                 BKMessageBox.ShowDialog("Failed to write job order file!");
+                // The unsaved changes are dropped so that Quit doesn't wait on a save prompt.
+                wb.Close(false, Missing.Value, Missing.Value);
+                app.Quit();
+                return false;
             }
             finally
             {
