@@ -608,22 +608,40 @@ namespace STJobOrder
                 catch (Exception)
                 {
                     BKMessageBox.ShowDialog("Failed to open Excel file.");
+                    if (app != null)
+                    {
+                        app.Quit();
+                    }
+                    ReleaseExcelObject(wb);
+                    ReleaseExcelObject(app);
                     return;
                 }
 
 
 
-                // Unlike the submit path, printing and closing here have no try. A COM error is
-                // raised to the caller, and the objects are not released.
-                ws.PrintOutEx();
+                // As on the submit path, a COM error while printing or closing is shown, Excel is
+                // quit and the objects are released.
+                try
+                {
+                    ws.PrintOutEx();
 
-                wb.Save();
-                wb.Close(Missing.Value, Missing.Value, Missing.Value);
-                app.Quit();
-
-                ReleaseExcelObject(ws);
-                ReleaseExcelObject(wb);
-                ReleaseExcelObject(app);
+                    wb.Save();
+                    wb.Close(Missing.Value, Missing.Value, Missing.Value);
+                    app.Quit();
+                }
+                catch (Exception e)
+                {
+                    BkLogger.Logger.Instance.Error("exception : " + e.Message + " : " + e.HResult);
+                    BKMessageBox.ShowDialog("Failed to print job order file!");
+                    wb.Close(false, Missing.Value, Missing.Value);
+                    app.Quit();
+                }
+                finally
+                {
+                    ReleaseExcelObject(ws);
+                    ReleaseExcelObject(wb);
+                    ReleaseExcelObject(app);
+                }
             }
         }
 
