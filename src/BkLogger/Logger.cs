@@ -62,7 +62,7 @@ namespace BkLogger
 
         public void Debug(string log)
         {
-            if ((LogLevel & 0x1) == 0x1)
+            if ((LogLevel & (int)LOG_LEVEL.DEBUG) == (int)LOG_LEVEL.DEBUG)
             {
                 Log("[Debug] " + log);
             }
@@ -70,7 +70,7 @@ namespace BkLogger
 
         public void Info(string log)
         {
-            if ((LogLevel & 0x2) == 0x2)
+            if ((LogLevel & (int)LOG_LEVEL.INFO) == (int)LOG_LEVEL.INFO)
             {
                 Log("[Info] " + log);
             }
@@ -78,7 +78,7 @@ namespace BkLogger
 
         public void Warn(string log)
         {
-            if ((LogLevel & 0x4) == 0x4)
+            if ((LogLevel & (int)LOG_LEVEL.WARN) == (int)LOG_LEVEL.WARN)
             {
                 Log("[Warn] " + log);
             }
@@ -86,7 +86,7 @@ namespace BkLogger
 
         public void Error(string log)
         {
-            if ((LogLevel & 0x8) == 0x8)
+            if ((LogLevel & (int)LOG_LEVEL.ERROR) == (int)LOG_LEVEL.ERROR)
             {
                 Log("[Error] " + log);
             }
