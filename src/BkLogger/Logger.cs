@@ -30,13 +30,10 @@ namespace BkLogger
         private bool Create()
         {
             string strLogDir = Environment.CurrentDirectory + @"\Logs";
-            string strFileName = "";
 
             // Names the file by date and hour, e.g. 9:15 on 3 March 2024 gives "20240303-09.log".
-            strFileName = DateTime.Now.ToString("yyyyMMdd-HH") + ".log";
+            string strFileName = DateTime.Now.ToString("yyyyMMdd-HH") + ".log";
             LogFile = strLogDir + @"\" + strFileName;
-
-            var fileInfo = new FileInfo(LogFile);
 
             DirectoryInfo dirInfo = new DirectoryInfo(strLogDir);
             // The directory is only made hidden when this code creates it. An existing Logs folder

@@ -64,8 +64,7 @@ namespace STJobOrder
                 // column, or Select throws.
                 ds.ReadXml(strfile);
 
-                DataTable tbl = new DataTable();
-                tbl = ds.Tables[0];
+                DataTable tbl = ds.Tables[0];
                 // Single quotes are doubled so that an ID containing a quote cannot break the
                 // DataTable filter expression.
                 DataRow[] rows = tbl.Select("ID = '" + txtID.Text.Replace("'", "''") + "'");
