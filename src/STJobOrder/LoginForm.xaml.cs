@@ -116,11 +116,11 @@ namespace STJobOrder
             cnn.ConnectionString = strConn;                                     // 연결 문자열 적용
 
             //  명령 객체 생성 (Select 쿼리문 사용)
-            System.Data.SqlClient.SqlCommand write = new System.Data.SqlClient.SqlCommand();
-            write.Connection = cnn;
-            write.CommandText = "select * from JobOrder where JobOrder_Lot_No = @param1";
+            System.Data.SqlClient.SqlCommand selectCmd = new System.Data.SqlClient.SqlCommand();
+            selectCmd.Connection = cnn;
+            selectCmd.CommandText = "select * from JobOrder where JobOrder_Lot_No = @param1";
             // The lot goes in as a parameter rather than being concatenated into the SQL text.
-            write.Parameters.AddWithValue("@param1", strLot);
+            selectCmd.Parameters.AddWithValue("@param1", strLot);
 
             try
             {
@@ -137,7 +137,7 @@ namespace STJobOrder
             {
                 try
                 {
-                    using (System.Data.SqlClient.SqlDataReader rs = write.ExecuteReader())      // 데이터 읽기
+                    using (System.Data.SqlClient.SqlDataReader rs = selectCmd.ExecuteReader())      // 데이터 읽기
                     {
                         if (rs.Read())
                         {
