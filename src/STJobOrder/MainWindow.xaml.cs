@@ -44,7 +44,7 @@ namespace STJobOrder
             public string ColorCode;
             public string ColorNo;
             public string ColorName;
-            public string Domation;
+            public string Nation;
             public string SKU;
         }
         private JobOrderData jobOrderData;
@@ -178,7 +178,7 @@ namespace STJobOrder
             result &= GetLineNo(out jobOrderData.LineNo);
             result &= GetPackingType(out jobOrderData.PackingType, out jobOrderData.PackingDescription);
             result &= GetColor(out jobOrderData.ColorCode, out jobOrderData.ColorName, out jobOrderData.ColorNo);
-            result &= GetNation(out jobOrderData.Domation);
+            result &= GetNation(out jobOrderData.Nation);
 
             if (result == false)
             {
@@ -198,7 +198,7 @@ namespace STJobOrder
                                     txtQuantity.Text,
                                     jobOrderData.PackingDescription,
                                     jobOrderData.ColorName,
-                                    jobOrderData.Domation);
+                                    jobOrderData.Nation);
 
             bool messageRet = BKMessageBox.ShowDialog(message, BKMessageBox.MessageBoxButtonType.YesNo);
             if (messageRet == false)
@@ -213,7 +213,7 @@ namespace STJobOrder
                 + jobOrderData.PackingType
                 + jobOrderData.ColorCode
                 + "EG"
-                + jobOrderData.Domation;
+                + jobOrderData.Nation;
 
             // SaveToDB reports its own failures and returns false, so no workbook is made without
             // a row.
@@ -417,7 +417,7 @@ namespace STJobOrder
             dbCmd.Parameters.AddWithValue("@param6", jobOrderData.Quantity);
             dbCmd.Parameters.AddWithValue("@param7", jobOrderData.PackingDescription);
             dbCmd.Parameters.AddWithValue("@param8", jobOrderData.ColorNo);
-            dbCmd.Parameters.AddWithValue("@param9", jobOrderData.Domation);
+            dbCmd.Parameters.AddWithValue("@param9", jobOrderData.Nation);
             dbCmd.Parameters.AddWithValue("@param10", jobOrderData.SKU);
             dbCmd.Parameters.AddWithValue("@param11", "PASS");
             dbCmd.Parameters.AddWithValue("@param12", CsvFileName);
@@ -546,10 +546,10 @@ namespace STJobOrder
                 ws.Cells[12, "E"].Value = jobOrderData.PackingType;
                 ws.Cells[12, "F"].Value = jobOrderData.ColorCode;
                 ws.Cells[12, "G"].Value = "EG";
-                ws.Cells[12, "H"].Value = jobOrderData.Domation;
+                ws.Cells[12, "H"].Value = jobOrderData.Nation;
                 ws.Cells[14, "C"].Value = string.Format("{0} ({1})", jobOrderData.PackingDescription, jobOrderData.PackingType);
                 ws.Cells[15, "C"].Value = string.Format("{0} / {1} ({2})", jobOrderData.ColorName, jobOrderData.ColorNo, jobOrderData.ColorCode);
-                ws.Cells[16, "C"].Value = jobOrderData.Domation;
+                ws.Cells[16, "C"].Value = jobOrderData.Nation;
                 ws.Cells[18, "C"].Value = CsvFileName;
 
                 BkLogger.Logger.Instance.Info("Job Order 파일을 출력합니다. ");
